@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: only the members that the scripts in src/ call, so that they build and run here.
+// Stand-in for the Unity engine: the members that the scripts in src/ call, and what the host reads back of them (GameObject.activeSelf, Sprite.texture).
 using System;
 using System.Collections;
 using System.Net;
