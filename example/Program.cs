@@ -1,4 +1,4 @@
-// Does the engine's part: builds the CrossPromotion as its prefab and the inspector would, calls Start, presses the buttons.
+// Does the engine's part: builds the CrossPromotion as the inspector would, calls Start, presses the buttons.
 using System;
 using System.Reflection;
 using UnityEngine;

@@ -89,13 +89,19 @@ public class CrossPromotion : MonoBehaviour
         if (cpGames.games != null)
         {
             CrossPromotion_Game desiredGame = new CrossPromotion_Game();
+            int firstOtherGame = System.Array.FindIndex(cpGames.games, game => game.id != crossPromotion_Database.gameID);
+            int lastOtherGame = System.Array.FindLastIndex(cpGames.games, game => game.id != crossPromotion_Database.gameID);
+            if (firstOtherGame < 0)
+            {
+                return null;
+            }
 
             do
             {
                 int randomPercentage = Random.Range(0, 100);
                 Debug.Log("" + crossPromotion_Database.percentage + "% = " + "" + randomPercentage + "%");
 
-                if (randomPercentage < crossPromotion_Database.percentage)
+                if ((randomPercentage < crossPromotion_Database.percentage || firstOtherGame == cpGames.games.Length - 1) && lastOtherGame == cpGames.games.Length - 1)
                 {
                     Debug.Log("Random % equals set % get newest game");
                     isNewGame = true;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members that the scripts in src/ call, and what the host reads back of them (GameObject.activeSelf, Sprite.texture).
+// Stand-in for the Unity engine: what the scripts in src/ call and the host reads back.
 using System;
 using System.Collections;
 using System.Net;

@@ -44,12 +44,13 @@ public class CrossPromotionTests
         {
             Assert.Equal("$2", Engine.Start(Games(Promo), 1, 0).Text_Corner.text);
         }
+        Assert.NotEqual("NEW", Engine.Start(Games(Promo), 3, 100).Text_Corner.text);
     }
 
     [Fact]
     public void ErrorsEndOrShowWithoutImage()
     {
-        foreach (string jsonUrl in new[] { Write("{}") + ".missing", Write("{}") })
+        foreach (string jsonUrl in new[] { Write("{}") + ".missing", Write("{}"), Write("""{"games": [{"id": 1}]}""") })
         {
             CrossPromotion ended = Engine.Start(jsonUrl, 1, 50);
             Assert.True(ended.CrossPromotion_Finished);
