@@ -99,7 +99,7 @@ public class CrossPromotion : MonoBehaviour
             do
             {
                 int randomPercentage = Random.Range(0, 100);
-                Debug.Log("" + crossPromotion_Database.percentage + "% = " + "" + randomPercentage + "%");
+                Debug.Log(crossPromotion_Database.percentage + "% = " + randomPercentage + "%");
 
                 if ((randomPercentage < crossPromotion_Database.percentage || firstOtherGame == cpGames.games.Length - 1) && lastOtherGame == cpGames.games.Length - 1)
                 {
